@@ -38,6 +38,7 @@ public class ShirtBehavior : MonoBehaviour {
 				shoot.canFire = true;
 				SceneController.numberOfEnemiesHit++;
 			}
+		}
 
 			if(rigidbody.IsSleeping()){
 				timeLeft2 -= Time.deltaTime;
@@ -75,6 +76,5 @@ public class ShirtBehavior : MonoBehaviour {
 				shoot.canFire = true;
 			}
 
-		}
 	}
 }

@@ -137,7 +137,10 @@ public class GameTests {
 	public void MissedShirtIsClearedAndTheCannonMayFireAgain() {
 		Begin(1);
 		Fire(0.3f);
-		Play("wait 1.2");
+		for (int i = 0; i < 100 && !AudioSource.played.Contains("ShirtHitsFloor"); i++) Play("wait 0.02");
+		Play("wait 0.4");
+		Assert.NotEmpty(GameObject.FindGameObjectsWithTag("shirt"));
+		Play("wait 0.2");
 		Assert.Empty(GameObject.FindGameObjectsWithTag("shirt"));
 		Assert.Contains("ShirtHitsFloor", AudioSource.played);
 		Assert.Equal(3, GameObject.FindGameObjectsWithTag("enemy").Length);
@@ -194,7 +197,9 @@ public class GameTests {
 		Assert.Equal(Quaternion.identity, Flying("shirt").transform.rotation);
 		Play("release", "press");
 		Assert.DoesNotContain("ParachuteShirt", AudioSource.played);
-		Play("release", "wait 2.1");
+		Play("release", "wait 1.9");
+		Assert.NotEmpty(GameObject.FindGameObjectsWithTag("shirt"));
+		Play("wait 0.2");
 		Assert.Empty(GameObject.FindGameObjectsWithTag("shirt"));
 		Assert.True(shoot.canFire);
 	}
