@@ -73,7 +73,7 @@ public class SceneController : MonoBehaviour {
 			numberOfEnemies = Enemies.Length;
 			
 			if (numberOfEnemies == 0){
-				StartCoroutine(stuff());}
+				StartCoroutine(WinLevel());}
 		}
 	}
 
@@ -226,7 +226,7 @@ public class SceneController : MonoBehaviour {
 		}
 	}
 
-	IEnumerator stuff () {
+	IEnumerator WinLevel () {
 		yield return new WaitForSeconds(1.5f);
 		level++;
 		shoot.ammoType = 1;
